@@ -29,8 +29,8 @@ public partial class MainWindow : Window, INotifyPropertyChanged
     }
     public ObservableCollection<BlockData> Blocks { get; set; } = new ObservableCollection<BlockData>();
     /// <summary>
-    /// Each entry is the whole block list as JSON, taken after a list change. Undo restores the top
-    /// entry.
+    /// Each entry is the whole block list as JSON, taken at start and after each list change, so the
+    /// top entry is the current list. Undo drops it and restores the entry under it.
     /// </summary>
     private Stack<string> _undoStack = new Stack<string>();
     private const int MAX_UNDO = 20;
@@ -49,6 +49,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
             if (!_isUndoOperation) PushUndo();
             UpdatePreview();
         };
+        PushUndo();
     }
 
     private async void InitializeWebView()
@@ -112,9 +113,10 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private void Undo_Click(object sender, RoutedEventArgs e)
     {
-        if (_undoStack.Count > 0)
+        if (_undoStack.Count > 1)
         {
-            string json = _undoStack.Pop();
+            _undoStack.Pop();
+            string json = _undoStack.Peek();
             _isUndoOperation = true;
             var restored = JsonSerializer.Deserialize<List<BlockData>>(json);
             if (restored != null)
