@@ -68,7 +68,7 @@ h5::after { content: "" ■"" }
 @media (min-width: 800px) { #side { float: left; width: 25%; height: 100%; position: fixed; } #side+main { float: right; width: 75%; } }
 #hamburger { display: none; width: 30px; height: 22px; position: fixed; top: 15px; left: 15px; z-index: 1000; cursor: pointer; }
 #hamburger span { display: block; height: 4px; background: #333; margin-bottom: 5px; border-radius: 2px; }
-@media (max-width: 768px) { #side { display: none; } #hamburger { display: block; } #side.open { display: block; position: fixed; width: 70%; height: 100vh; background: #fff; z-index: 999; box-shadow: 2px 0 8px rgba(0,0,0,0.2); } main { margin-left: 0; } }
+@media (max-width: 799px) { #side { display: none; } #hamburger { display: block; } #side.open { display: block; position: fixed; width: 70%; height: 100vh; background: #fff; z-index: 999; box-shadow: 2px 0 8px rgba(0,0,0,0.2); } main { margin-left: 0; } }
 h1, h2, h3, h4 { line-height: 1.4; }
 h2 { font-size: 2.2rem; font-weight: 700; margin: 50px 0 20px; color: #000000; border-left: 6px solid #ff1800; padding-left: 12px; }
 h4 { font-size: 1.2rem; font-weight: 700; margin: 0 0 0.4rem; color: #000000; }
@@ -103,7 +103,7 @@ img { max-width: 100%; height: auto; }
     /// is a plain constant, not an interpolated string, so the braces stay in the text until the
     /// caller replaces them. The closing script looks up the element with id "side" and toggles its
     /// "open" class, so whatever fills {Sidebar} must carry that id. If nothing on the page has it,
-    /// the click handler fails on null. At 768px and narrower, the stylesheet shows #side only
+    /// the click handler fails on null. At 799px and narrower, the stylesheet shows #side only
     /// while "open" is set, so the hamburger is the only way to reach the menu there. The Google
     /// Fonts link supplies "RocknRoll One" for the stylesheet; without it, text falls back to
     /// sans-serif.

@@ -19,6 +19,10 @@ public class JobTests
 
         Assert.Contains("<style>", html);
         Assert.Contains("<div id='side'", html);
+        // The hamburger shows at every width where the sidebar is hidden.
+        const string narrow = "@media (max-width: 799px) { #side { display: none; } #hamburger { display: block; }";
+        Assert.Contains(narrow, html);
+        Assert.Contains(narrow, ResourceStore.HazeCss);
         Assert.Contains("<a href='page.html' style='text-decoration:none; display:block;'><h2 style=", html);
         Assert.Contains(">a&lt;b<br>line2</h2></a>", html);
         string imageLine = html.Split('\n').Single(l => l.Contains("<img src='img/a.png'"));
