@@ -80,8 +80,6 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
         if (SelectedBlock != null)
         {
-            // If the selected block is no longer in the list, IndexOf returns -1 and the new block
-            // goes to the front.
             int idx = Blocks.IndexOf(SelectedBlock);
             Blocks.Insert(idx + 1, newBlock);
         }
@@ -122,6 +120,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
             if (restored != null)
             {
                 Blocks.Clear();
+                SelectedBlock = null;
                 foreach (var b in restored)
                 {
                     // Deserialized blocks carry no event subscribers, so the preview handler is
@@ -152,10 +151,13 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         if (ofd.ShowDialog() == true)
         {
             string json = File.ReadAllText(ofd.FileName);
-            var loaded = JsonSerializer.Deserialize<List<BlockData>>(json);
+            List<BlockData>? loaded;
+            try { loaded = JsonSerializer.Deserialize<List<BlockData>>(json); }
+            catch (JsonException ex) { MessageBox.Show($"ファイルの読み込みに失敗しました: {ex.Message}"); return; }
             if (loaded != null)
             {
                 Blocks.Clear();
+                SelectedBlock = null;
                 foreach (var b in loaded) { b.PropertyChanged += (s, args) => UpdatePreview(); Blocks.Add(b); }
             }
         }
