@@ -136,7 +136,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private void Save_Click(object sender, RoutedEventArgs e)
     {
-        var sfd = new Microsoft.Win32.SaveFileDialog { Filter = "LANRITO Project (*.lanrito)|*.lanrito" };
+        var sfd = new SaveFileDialog { Filter = "LANRITO Project (*.lanrito)|*.lanrito" };
         if (sfd.ShowDialog() == true)
         {
             string json = JsonSerializer.Serialize(Blocks, new JsonSerializerOptions { WriteIndented = true });
@@ -147,7 +147,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private void Open_Click(object sender, RoutedEventArgs e)
     {
-        var ofd = new Microsoft.Win32.OpenFileDialog { Filter = "LANRITO Project (*.lanrito)|*.lanrito" };
+        var ofd = new OpenFileDialog { Filter = "LANRITO Project (*.lanrito)|*.lanrito" };
         if (ofd.ShowDialog() == true)
         {
             string json = File.ReadAllText(ofd.FileName);
@@ -165,7 +165,7 @@ public partial class MainWindow : Window, INotifyPropertyChanged
 
     private void Build_Click(object sender, RoutedEventArgs e)
     {
-        var sfd = new Microsoft.Win32.SaveFileDialog { Filter = "HTML File (*.html)|*.html", FileName = "index.html" };
+        var sfd = new SaveFileDialog { Filter = "HTML File (*.html)|*.html", FileName = "index.html" };
         if (sfd.ShowDialog() == true)
         {
             string finalHtml = HtmlGenerator.GenerateProductionHtml(Blocks, originalUrl => {
@@ -180,25 +180,25 @@ public partial class MainWindow : Window, INotifyPropertyChanged
         }
     }
 
-    private void Window_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
+    private void Window_KeyDown(object sender, KeyEventArgs e)
     {
         if ((Keyboard.Modifiers & ModifierKeys.Control) == ModifierKeys.Control)
         {
             switch (e.Key)
             {
                 // The click handlers ignore sender and args, so passing null is enough.
-                case System.Windows.Input.Key.S: Save_Click(null, null); break;
-                case System.Windows.Input.Key.Z: Undo_Click(null, null); break;
+                case Key.S: Save_Click(null, null); break;
+                case Key.Z: Undo_Click(null, null); break;
                 // The block is copied as JSON, the same form Paste reads back.
-                case System.Windows.Input.Key.C: if (SelectedBlock != null) System.Windows.Clipboard.SetText(JsonSerializer.Serialize(SelectedBlock)); break;
-                case System.Windows.Input.Key.V:
-                    if (System.Windows.Clipboard.ContainsText())
+                case Key.C: if (SelectedBlock != null) Clipboard.SetText(JsonSerializer.Serialize(SelectedBlock)); break;
+                case Key.V:
+                    if (Clipboard.ContainsText())
                     {
                         try
                         {
                             // Clipboard text that is not block JSON throws and is ignored by the
                             // empty catch. The JSON text "null" yields null and is skipped.
-                            var b = JsonSerializer.Deserialize<BlockData>(System.Windows.Clipboard.GetText());
+                            var b = JsonSerializer.Deserialize<BlockData>(Clipboard.GetText());
                             if (b != null) {
                                 b.PropertyChanged += (s, args) => UpdatePreview();
                                 // Pastes after the selected block, or at the end when nothing is
